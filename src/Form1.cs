@@ -390,7 +390,7 @@ namespace GardaVan
             //--업데이트나 폼종료에 의한 키유효성 체크미설정으로 인한 강제설정 단계.......시작
             WinHttp winHttp = new WinHttp();
             string strParam = "userkey=" + GlobalConst.g_TvKey;
-            winHttp.WinHttp_getPost("http://www.service.example/html/tv/startchk.asp", strParam, false);
+            winHttp.WinHttp_getPost(GlobalConst.g_SiteUrl + "/html/tv/startchk.asp", strParam, false);
             //--업데이트나 폼종료에 의한 키유효성 체크미설정으로 인한 강제설정 단계.......끝
 
             StartConnect("", GlobalConst.g_ProgramLoginId, GlobalConst.g_TvKey);
@@ -444,7 +444,7 @@ namespace GardaVan
                 strParam = "keyBM=" + strTemp;
 
                 WinHttp winHttp = new WinHttp();
-                haspass = winHttp.WinHttp_getPost("http://www.service.example/Html/JalsavanBot/getKeyBM.asp", strParam, true);
+                haspass = winHttp.WinHttp_getPost(GlobalConst.g_SiteUrl + "/Html/JalsavanBot/getKeyBM.asp", strParam, true);
 
                 if (retStr.Equals(haspass))
                 {
@@ -706,11 +706,11 @@ namespace GardaVan
         {
             if (Port == "")
             {
-                client = new WebSocket("ws://203.0.113.10:4649/Echo?userid=" + Inid + "&userkey=" + InUserKey);
+                client = new WebSocket("ws://" + GlobalConst.g_RelayHost + ":4649/Echo?userid=" + Inid + "&userkey=" + InUserKey);
             }
             else
             {
-                client = new WebSocket("ws://203.0.113.10:" + Port + "/Echo?userid=" + Inid + "&userkey=" + InUserKey);
+                client = new WebSocket("ws://" + GlobalConst.g_RelayHost + ":" + Port + "/Echo?userid=" + Inid + "&userkey=" + InUserKey);
             }
             client.Connect();
 

@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace GardaVan.Tests
+{
+    /// <summary>
+    /// 화면 스레드(STA) 하나에서 Form1 을 띄우고 테스트 스레드에서 조작한다.
+    /// </summary>
+    class FormHost : IDisposable
+    {
+        const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+        static Control s_ui;
+
+        public static readonly string IniPath = Path.Combine(Application.StartupPath, "Setting.INI");
+
+        public Form1 Form;
+
+        public FormHost()
+        {
+            if (s_ui == null)
+            {
+                ManualResetEventSlim ready = new ManualResetEventSlim();
+                Thread thread = new Thread(() => { s_ui = new Control(); s_ui.CreateControl(); ready.Set(); Application.Run(); });
+                thread.SetApartmentState(ApartmentState.STA);
+                thread.IsBackground = true;
+                thread.Start();
+                ready.Wait();
+            }
+            Form = (Form1)s_ui.Invoke((Func<Form1>)(() => { Form1 f = new Form1(); f.Show(); return f; }));
+        }
+
+        public T Ui<T>(Func<T> f) { return (T)s_ui.Invoke(f); }
+        public void Ui(Action a) { s_ui.Invoke(a); }
+
+        public T Ctl<T>(string name) { return (T)typeof(Form1).GetField(name, Any).GetValue(Form); }
+        public void Call(string method, params object[] args) { Ui(() => typeof(Form1).GetMethod(method, Any).Invoke(Form, args)); }
+        public void Click(string button) { Ui(() => Ctl<Button>(button).PerformClick()); }
+
+        public List<string> Log()
+        {
+            return Ui(() =>
+            {
+                List<string> list = new List<string>();
+                foreach (ListViewItem item in Ctl<ListView>("listView1").Items) list.Add(item.Text);
+                return list;
+            });
+        }
+
+        public static bool WaitFor(Func<bool> cond, int ms = 20000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (!cond())
+            {
+                if (DateTime.Now > end) return false;
+                Thread.Sleep(100);
+            }
+            return true;
+        }
+
+        public bool WaitLog(string text, int ms = 20000) { return WaitFor(() => Log().Exists(s => s.Contains(text)), ms); }
+
+        /// <summary>
+        /// 화면 스레드에서 action 을 실행하고 뜬 메세지박스의 글을 읽은 뒤 닫는다.
+        /// </summary>
+        public static string MessageBoxOf(Action action, int ms = 20000)
+        {
+            s_ui.BeginInvoke(action);
+            string text = null;
+            WaitFor(() => (text = (string)s_ui.Invoke((Func<string>)(() =>
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    FieldInfo field = f.GetType().GetField("msgbox_text", Any);
+                    if (field == null) continue;
+                    f.Close();
+                    return (string)field.GetValue(f);
+                }
+                return null;
+            }))) != null, ms);
+            return text;
+        }
+
+        public void Dispose() { Ui(() => Form.Close()); }
+    }
+}
