@@ -4,6 +4,7 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using ExchangeStub;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -20,7 +21,33 @@ namespace GardaVan.Tests
 
         public static readonly string IniPath = Path.Combine(Application.StartupPath, "Setting.INI");
 
+        public static readonly ExchangeServer Exchange;
+
         public Form1 Form;
+
+        /// <summary>
+        /// 거래소 스탠드인을 띄우고 Setting.INI 가 이 컴퓨터를 가리키게 한다
+        /// </summary>
+        static FormHost()
+        {
+            Exchange = ExchangeServer.Start(40000, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "accounts.txt"), 8091);
+            CommonFunc.SetIniValue("Server", "ApiUrl", "http://127.0.0.1:8091", IniPath);
+        }
+
+        /// <summary>
+        /// 거래소 계정을 포지션과 주문이 없는 상태로 하고 API 키를 설정
+        /// </summary>
+        public static Account Fresh(string key, string secret = null)
+        {
+            Account a = Exchange.Accounts[key];
+            a.CurrentQty = 0;
+            a.AvgEntryPrice = 0;
+            a.Orders.Clear();
+            new marketApi.BitMaxApi(1).BitMEXApiSet(key, secret ?? a.Secret, 5000);
+            GlobalConst.g_IsTestNet = 1;
+            GlobalConst.g_LastAlertTime = DateTime.MinValue;
+            return a;
+        }
 
         public FormHost()
         {
