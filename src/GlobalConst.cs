@@ -17,7 +17,7 @@ namespace GardaVan
         public static int g_loginFailCnt = 0;           //로그인 유효성체크 실패건수
 
         public static DateTime g_LastVerChkingTime;
-        public static DateTime g_LastAlertTime;
+        public static DateTime g_LastAlertTime = DateTime.Now;      //마지막 알림 처리시간(시작시 1시간 전으로)
         public static DateTime g_LastPingTime;
         public static DateTime g_10SecTime;
         public static DateTime g_1MinTime;

@@ -12,11 +12,6 @@ namespace GardaVan.Tests
     /// </summary>
     public class ExchangeTests
     {
-        static void SetKey(FormHost host, string key, string secret)
-        {
-            host.Ui(() => { host.Ctl<TextBox>("txtApiId").Text = key; host.Ctl<TextBox>("txtApiKey").Text = secret; });
-        }
-
         [Fact]
         public void BalanceButtonShowsWalletAndPosition()
         {
@@ -25,7 +20,7 @@ namespace GardaVan.Tests
             a.AvgEntryPrice = 40000;
             using (FormHost host = new FormHost())
             {
-                SetKey(host, "testkey", "testsecret");
+                host.SetKey("testkey", "testsecret");
                 host.Click("button4");
                 string[] row = host.Ui(() =>
                 {
@@ -36,9 +31,9 @@ namespace GardaVan.Tests
                 });
                 Assert.Equal(new[] { "1", "진입", "공매도", "-200000", "5", "40000", "50000" }, row);
 
-                SetKey(host, "", "testsecret");
+                host.SetKey("", "testsecret");
                 Assert.Equal("API키값을 입력하세요!", FormHost.MessageBoxOf(() => host.Click("button4")));
-                SetKey(host, "testkey", "wrong");
+                host.SetKey("testkey", "wrong");
                 Assert.Equal("내포지션 정보를 구할수 없습니다.!", FormHost.MessageBoxOf(() => host.Click("button4")));
             }
         }
@@ -108,11 +103,10 @@ namespace GardaVan.Tests
             FormHost.Fresh("readkey");
             using (FormHost host = new FormHost())
             {
-                SetKey(host, "readkey", "readsecret");
-                host.Ui(() => host.Ctl<CheckBox>("chkIsTestNet").Checked = true);
+                host.SetKey("readkey", "readsecret");
                 Assert.Contains("API키에 주문넣을수 있는 권한이 없습니다", FormHost.MessageBoxOf(() => host.Click("button9")));
 
-                SetKey(host, "refkey", "refsecret");
+                host.SetKey("refkey", "refsecret");
                 host.Ui(() => host.Ctl<CheckBox>("chkIsTestNet").Checked = false);
                 Assert.Equal("추천인 코드가 올바르지 않습니다.", FormHost.MessageBoxOf(() => host.Click("button9")));
                 Assert.True(host.Ui(() => host.Ctl<Button>("button9").Enabled));

@@ -14,7 +14,6 @@ namespace GardaVan.Tests
         [Fact]
         public void EditorsComposeTheTradingViewMessage()
         {
-            GlobalConst.g_TvKey = "KEY1";
             CommonFunc.SetIniValue("UserInfo", "comCoinname", "eth", FormHost.IniPath);
             CommonFunc.SetIniValue("UserInfo", "chkStoploss", "0", FormHost.IniPath);
             CommonFunc.SetIniValue("UserInfo", "chkPositionClear", "0", FormHost.IniPath);
@@ -31,14 +30,14 @@ namespace GardaVan.Tests
                     host.Ctl<TextBox>("txtStopLoss").Text = "7";
                     host.Ctl<CheckBox>("chkPositionClear").Checked = true;
                 });
-                Assert.Equal("{userkey:KEY1,symbol:btc,side:sell,stoploss:7,qty:250,msg:땡스봇,orderposition:yes}", msg());
+                Assert.Equal("{userkey:" + GlobalConst.g_TvKey + ",symbol:btc,side:sell,stoploss:7,qty:250,msg:땡스봇,orderposition:yes}", msg());
 
                 host.Ui(() =>
                 {
                     host.Ctl<CheckBox>("chkStoploss").Checked = false;
                     host.Ctl<CheckBox>("chkPositionClear").Checked = false;
                 });
-                Assert.Equal("{userkey:KEY1,symbol:btc,side:sell,stoploss:,qty:250,msg:땡스봇,orderposition:}", msg());
+                Assert.Equal("{userkey:" + GlobalConst.g_TvKey + ",symbol:btc,side:sell,stoploss:,qty:250,msg:땡스봇,orderposition:}", msg());
             }
         }
 
@@ -68,6 +67,7 @@ namespace GardaVan.Tests
                     host.Ctl<CheckBox>("chkIsTestNet").Checked = true;
                     host.Ctl<TextBox>("txtQty").Text = "321";
                     host.Ctl<CheckBox>("chkStoploss").Checked = true;
+                    host.Ctl<TextBox>("txtStopLoss").Text = "6";
                 });
             }
             GlobalConst.g_IsTestNet = 0;
@@ -77,7 +77,7 @@ namespace GardaVan.Tests
                 Assert.Equal("SECRET9", host.Ui(() => host.Ctl<TextBox>("txtApiKey").Text));
                 Assert.True(host.Ui(() => host.Ctl<CheckBox>("chkIsTestNet").Checked));
                 Assert.Equal(1, GlobalConst.g_IsTestNet);
-                Assert.Contains("stoploss:5,qty:321,", host.Ui(() => host.Ctl<TextBox>("txtTvMsg").Text));
+                Assert.Contains("stoploss:6,qty:321,", host.Ui(() => host.Ctl<TextBox>("txtTvMsg").Text));
             }
         }
 

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ExchangeStub;
+using ServiceStub;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -22,16 +23,21 @@ namespace GardaVan.Tests
         public static readonly string IniPath = Path.Combine(Application.StartupPath, "Setting.INI");
 
         public static readonly ExchangeServer Exchange;
+        public static readonly ServiceServer Service;
 
         public Form1 Form;
 
         /// <summary>
-        /// 거래소 스탠드인을 띄우고 Setting.INI 가 이 컴퓨터를 가리키게 한다
+        /// 스탠드인들을 띄우고 Setting.INI 가 이 컴퓨터를 가리키게 한 뒤 로그인한다
         /// </summary>
         static FormHost()
         {
             Exchange = ExchangeServer.Start(40000, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "accounts.txt"), 8091);
+            Service = ServiceServer.Start(8090, 4649, 4650);
             CommonFunc.SetIniValue("Server", "ApiUrl", "http://127.0.0.1:8091", IniPath);
+            CommonFunc.SetIniValue("Server", "SiteUrl", "http://127.0.0.1:8090", IniPath);
+            CommonFunc.SetIniValue("Server", "RelayHost", "127.0.0.1", IniPath);
+            Assert.Equal(1, new WinHttp().webLogin("tester", "pw"));
         }
 
         /// <summary>
@@ -45,7 +51,7 @@ namespace GardaVan.Tests
             a.Orders.Clear();
             new marketApi.BitMaxApi(1).BitMEXApiSet(key, secret ?? a.Secret, 5000);
             GlobalConst.g_IsTestNet = 1;
-            GlobalConst.g_LastAlertTime = DateTime.MinValue;
+            GlobalConst.g_LastAlertTime = DateTime.Now.AddHours(-1);
             return a;
         }
 
@@ -61,6 +67,11 @@ namespace GardaVan.Tests
                 ready.Wait();
             }
             Form = (Form1)s_ui.Invoke((Func<Form1>)(() => { Form1 f = new Form1(); f.Show(); return f; }));
+        }
+
+        public void SetKey(string key, string secret)
+        {
+            Ui(() => { Ctl<TextBox>("txtApiId").Text = key; Ctl<TextBox>("txtApiKey").Text = secret; Ctl<CheckBox>("chkIsTestNet").Checked = true; });
         }
 
         public T Ui<T>(Func<T> f) { return (T)s_ui.Invoke(f); }
@@ -94,11 +105,11 @@ namespace GardaVan.Tests
         public bool WaitLog(string text, int ms = 20000) { return WaitFor(() => Log().Exists(s => s.Contains(text)), ms); }
 
         /// <summary>
-        /// 화면 스레드에서 action 을 실행하고 뜬 메세지박스의 글을 읽은 뒤 닫는다.
+        /// 화면 스레드에서 action 을 실행하고 뜬 메세지박스의 글을 읽은 뒤 닫고, action 이 끝나기를 기다린다.
         /// </summary>
         public static string MessageBoxOf(Action action, int ms = 20000)
         {
-            s_ui.BeginInvoke(action);
+            IAsyncResult done = s_ui.BeginInvoke(action);
             string text = null;
             WaitFor(() => (text = (string)s_ui.Invoke((Func<string>)(() =>
             {
@@ -111,6 +122,7 @@ namespace GardaVan.Tests
                 }
                 return null;
             }))) != null, ms);
+            s_ui.EndInvoke(done);
             return text;
         }
 
