@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Threading;
@@ -39,12 +40,11 @@ namespace GardaVan
             foreach (string line in File.ReadAllLines(path, Encoding.UTF8))
             {
                 string strTemp = line.Trim();
-                if (strTemp.StartsWith("[") && strTemp.EndsWith("]"))
+                if (iniSection(strTemp) is string name)
                 {
-                    curSection = strTemp.Substring(1, strTemp.Length - 2).Trim();
+                    curSection = name;
                 }
-                else if (curSection.Equals(section, StringComparison.OrdinalIgnoreCase) && strTemp.IndexOf('=') > 0
-                    && strTemp.Substring(0, strTemp.IndexOf('=')).Trim().Equals(key, StringComparison.OrdinalIgnoreCase))
+                else if (curSection.Equals(section, StringComparison.OrdinalIgnoreCase) && isIniKey(strTemp, key))
                 {
                     return strTemp.Substring(strTemp.IndexOf('=') + 1).Trim();
                 }
@@ -64,14 +64,14 @@ namespace GardaVan
             for (int i = 0; i < lines.Count; i++)
             {
                 string strTemp = lines[i].Trim();
-                if (strTemp.StartsWith("[") && strTemp.EndsWith("]"))
+                if (iniSection(strTemp) is string name)
                 {
-                    curSection = strTemp.Substring(1, strTemp.Length - 2).Trim();
+                    curSection = name;
                     if (curSection.Equals(section, StringComparison.OrdinalIgnoreCase)) insertAt = i + 1;
                 }
                 else if (curSection.Equals(section, StringComparison.OrdinalIgnoreCase))
                 {
-                    if (strTemp.IndexOf('=') > 0 && strTemp.Substring(0, strTemp.IndexOf('=')).Trim().Equals(key, StringComparison.OrdinalIgnoreCase))
+                    if (isIniKey(strTemp, key))
                     {
                         lines[i] = key + "=" + value;
                         File.WriteAllLines(path, lines.ToArray(), Encoding.UTF8);
@@ -87,6 +87,27 @@ namespace GardaVan
             }
             lines.Insert(insertAt, key + "=" + value);
             File.WriteAllLines(path, lines.ToArray(), Encoding.UTF8);
+        }
+
+        //ini 의 [섹션] 줄이면 섹션이름, 아니면 null
+        private static string iniSection(string line)
+        {
+            return (line.StartsWith("[") && line.EndsWith("]")) ? line.Substring(1, line.Length - 2).Trim() : null;
+        }
+
+        //ini 의 key=값 줄인지
+        private static bool isIniKey(string line, string key)
+        {
+            return line.IndexOf('=') > 0 && line.Substring(0, line.IndexOf('=')).Trim().Equals(key, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// 문자열을 숫자로 (숫자가 아니면 0)
+        /// </summary>
+        public static double ToDouble(string text)
+        {
+            double value;
+            return double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? value : 0;
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using marketApi;
 
 namespace GardaVan
@@ -21,10 +20,10 @@ namespace GardaVan
             results = results.Replace("\"", "");
             if (CommonFunc.GetJsonValue(results, "currentQty") == "") return 0;
 
-            GlobalConst.g_Position.currentQty = getNumber(results, "currentQty");
-            GlobalConst.g_Position.avgEntryPrice = getNumber(results, "avgEntryPrice");
-            GlobalConst.g_Position.leverage = getNumber(results, "leverage");
-            GlobalConst.g_Position.marginCallPrice = getNumber(results, "marginCallPrice");
+            GlobalConst.g_Position.currentQty = CommonFunc.ToDouble(CommonFunc.GetJsonValue(results, "currentQty"));
+            GlobalConst.g_Position.avgEntryPrice = CommonFunc.ToDouble(CommonFunc.GetJsonValue(results, "avgEntryPrice"));
+            GlobalConst.g_Position.leverage = CommonFunc.ToDouble(CommonFunc.GetJsonValue(results, "leverage"));
+            GlobalConst.g_Position.marginCallPrice = CommonFunc.ToDouble(CommonFunc.GetJsonValue(results, "marginCallPrice"));
             GlobalConst.g_Position.EnterMargin = CommonFunc.GetJsonValue(results, "isOpen") == "true";
             return 1;
         }
@@ -42,12 +41,6 @@ namespace GardaVan
             obj["ordType"] = "Stop";
             obj["text"] = text;
             return new BitMaxApi(GlobalConst.g_IsTestNet).Query(GlobalConst.g_IsTestNet, "POST", "/order", obj, true, false);
-        }
-
-        private double getNumber(string results, string key)
-        {
-            double value;
-            return double.TryParse(CommonFunc.GetJsonValue(results, key), NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? value : 0;
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 
 namespace GardaVan
 {
@@ -31,19 +30,13 @@ namespace GardaVan
         public string getSide() { return getValue("side"); }
         public string getCoinname() { return getValue("symbol"); }
         public string getPositionClear() { return getValue("orderposition"); }
-        public double getStopLoss() { return getNumber("stoploss"); }
-        public double getQty() { return getNumber("qty"); }
+        public double getStopLoss() { return CommonFunc.ToDouble(getValue("stoploss")); }
+        public double getQty() { return CommonFunc.ToDouble(getValue("qty")); }
 
         private string getValue(string tag)
         {
             string value;
             return _tags.TryGetValue(tag, out value) ? value : "";
-        }
-
-        private double getNumber(string tag)
-        {
-            double value;
-            return double.TryParse(getValue(tag), NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? value : 0;
         }
 
         /// <summary>
