@@ -9,6 +9,7 @@ using System.Net;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
+using Stubs;
 
 namespace ExchangeStub
 {
@@ -25,7 +26,6 @@ namespace ExchangeStub
     public class ExchangeServer
     {
         public Dictionary<string, Account> Accounts = new Dictionary<string, Account>();
-        private HttpListener _listener = new HttpListener();
         private double _price;
 
         static void Main(string[] args)
@@ -49,34 +49,9 @@ namespace ExchangeStub
                     WalletBalance = long.Parse(f[3]), Referrer = f[4]
                 };
             }
-            server._listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            server._listener.Start();
-            new Thread(() =>
-            {
-                while (server._listener.IsListening)
-                {
-                    try { server.Handle(server._listener.GetContext()); }
-                    catch (Exception ex) { Console.WriteLine(ex.Message); }
-                }
-            }) { IsBackground = true }.Start();
+            StubHttp.Serve(port, "application/json", server.Answer);
             Console.WriteLine("exchange stand-in on http://127.0.0.1:" + port + "/ at price " + price);
             return server;
-        }
-
-        private void Handle(HttpListenerContext ctx)
-        {
-            string body = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
-            int status = 200;
-            string reply;
-            lock (this)
-            {
-                reply = Answer(ctx.Request, body, ref status);
-            }
-            byte[] data = Encoding.UTF8.GetBytes(reply);
-            ctx.Response.StatusCode = status;
-            ctx.Response.ContentType = "application/json";
-            ctx.Response.OutputStream.Write(data, 0, data.Length);
-            ctx.Response.Close();
         }
 
         private static string Error(ref int status, int code, string message)
@@ -118,7 +93,7 @@ namespace ExchangeStub
                 return "[" + cancelled + "]";
             }
             if (route != "POST /api/v1/order") return Error(ref status, 404, "Not Found");
-            return Order(a, Form(body), ref status);
+            return Order(a, StubHttp.Form(body), ref status);
         }
 
         private string Order(Account a, Dictionary<string, string> o, ref int status)
@@ -186,14 +161,6 @@ namespace ExchangeStub
             return string.Format(CultureInfo.InvariantCulture,
                 "{{\"account\":{0},\"symbol\":\"XBTUSD\",\"currentQty\":{1},\"avgEntryPrice\":{2},\"leverage\":{3},\"marginCallPrice\":{4},\"isOpen\":{5}}}",
                 a.Id, q, avg, leverage, marginCall, q != 0 ? "true" : "false");
-        }
-
-        private static Dictionary<string, string> Form(string body)
-        {
-            Dictionary<string, string> form = new Dictionary<string, string>();
-            foreach (string pair in body.Split('&').Where(p => p.Contains("=")))
-                form[Uri.UnescapeDataString(pair.Substring(0, pair.IndexOf('=')))] = Uri.UnescapeDataString(pair.Substring(pair.IndexOf('=') + 1).Replace('+', ' '));
-            return form;
         }
 
         private static string Json(Dictionary<string, string> o)

@@ -4,12 +4,11 @@
 // Start: Service.exe [SITE PORT] [RELAY PORT] [SECOND RELAY PORT]; it listens on 127.0.0.1.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Net;
-using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
+using Stubs;
 using WebSocketSharp;
 using WebSocketSharp.Server;
 
@@ -38,7 +37,6 @@ namespace ServiceStub
         public Dictionary<string, string> Packets = new Dictionary<string, string>();     //아이디 -> 마지막 로그인 패킷
         public Dictionary<string, string> Keys = new Dictionary<string, string>();        //아이디 -> 사용자키
         public List<WebSocketServer> Relays = new List<WebSocketServer>();
-        private HttpListener _listener = new HttpListener();
 
         static void Main(string[] args)
         {
@@ -57,16 +55,7 @@ namespace ServiceStub
                 relay.Start();
                 server.Relays.Add(relay);
             }
-            server._listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            server._listener.Start();
-            new Thread(() =>
-            {
-                while (server._listener.IsListening)
-                {
-                    try { server.Handle(server._listener.GetContext()); }
-                    catch (Exception ex) { Console.WriteLine(ex.Message); }
-                }
-            }) { IsBackground = true }.Start();
+            StubHttp.Serve(port, null, server.Answer);
             Console.WriteLine("service stand-in on http://127.0.0.1:" + port + "/, relay on ports " + string.Join(", ", relayPorts));
             return server;
         }
@@ -80,27 +69,12 @@ namespace ServiceStub
                 .Where(s => ((Relay)s).UserKey == userKey && s.State == WebSocketState.Open).ToList();
         }
 
-        private void Handle(HttpListenerContext ctx)
+        private string Answer(HttpListenerRequest req, string body, ref int status)
         {
-            string body = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
-            string reply;
-            lock (this)
-            {
-                reply = Answer(ctx.Request.Url.AbsolutePath.ToLower(), body);
-            }
-            byte[] data = Encoding.UTF8.GetBytes(reply ?? "Not Found");
-            ctx.Response.StatusCode = (reply == null) ? 404 : 200;
-            ctx.Response.OutputStream.Write(data, 0, data.Length);
-            ctx.Response.Close();
-        }
-
-        private string Answer(string path, string body)
-        {
-            Dictionary<string, string> form = body.Split('&').Where(p => p.Contains("="))
-                .ToDictionary(p => Uri.UnescapeDataString(p.Substring(0, p.IndexOf('='))), p => Uri.UnescapeDataString(p.Substring(p.IndexOf('=') + 1).Replace('+', ' ')));
+            Dictionary<string, string> form = StubHttp.Form(body);
             Func<string, string> field = name => form.ContainsKey(name) ? form[name] : "";
             string id = field("id");
-            switch (path)
+            switch (req.Url.AbsolutePath.ToLower())
             {
                 case "/html/tv/login.asp":
                     if (id == "" || field("pw") == "") return "0";
@@ -121,7 +95,8 @@ namespace ServiceStub
                 case "/operator":   //운영자: userkey 의 세션에 msg(type:msg,... 또는 type:reconnect,port:N)를 보낸다
                     return Send(field("userkey"), field("msg")).ToString();
             }
-            return null;
+            status = 404;
+            return "Not Found";
         }
 
         private int Send(string userKey, string text)
