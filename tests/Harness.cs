@@ -77,7 +77,8 @@ namespace GardaVan.Tests
         public T Ui<T>(Func<T> f) { return (T)s_ui.Invoke(f); }
         public void Ui(Action a) { s_ui.Invoke(a); }
 
-        public T Ctl<T>(string name) { return (T)typeof(Form1).GetField(name, Any).GetValue(Form); }
+        public T Ctl<T>(string name) { return Ctl<T>(Form, name); }
+        public static T Ctl<T>(Form1 form, string name) { return (T)typeof(Form1).GetField(name, Any).GetValue(form); }
         public void Call(string method, params object[] args) { Ui(() => typeof(Form1).GetMethod(method, Any).Invoke(Form, args)); }
         public void Click(string button) { Ui(() => Ctl<Button>(button).PerformClick()); }
 

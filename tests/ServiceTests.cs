@@ -37,7 +37,7 @@ namespace GardaVan.Tests
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             Form1 started = null;
-            Func<string> greeting = () => (string)started.Invoke((Func<string>)(() => ((Label)typeof(Form1).GetField("lblUser", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(started)).Text));
+            Func<string> greeting = () => (string)started.Invoke((Func<string>)(() => FormHost.Ctl<Label>(started, "lblUser").Text));
             Assert.True(FormHost.WaitFor(() => (started = Application.OpenForms.OfType<Form1>().FirstOrDefault()) != null && started.IsHandleCreated && greeting() == "tester님 반갑습니다."));
             started.Invoke((Action)(() => started.Close()));
             thread.Join();
