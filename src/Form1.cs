@@ -802,6 +802,7 @@ namespace GardaVan
                 SetlblListview("중복메세지");
                 return;
             }
+            GlobalConst.g_LastAlertTime = DateTime.Now;     //주문중 들어온 알림도 중복으로 거른다
             //일단 유효성체크 및 잘못된 메세지 전송은 제외하고 무조건 주문낸다.//////////////////////////////////////
             clientDataParse objClientDataParse = new clientDataParse(RecvStr);
             string I_Market  = objClientDataParse.getMarket();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using ExchangeStub;
 using marketApi;
@@ -82,6 +83,15 @@ namespace GardaVan.Tests
                 host.Call("getMessageSplit", "type:alert,{userkey:K,symbol:btc,side:buy,qty:100,msg:t}");
                 Assert.True(host.WaitLog("중복메세지"));
                 Assert.Equal(0, a.CurrentQty);
+
+                GlobalConst.g_LastAlertTime = DateTime.Now.AddHours(-1);
+                host.Call("getMessageSplit", "type:alert,{userkey:K,symbol:btc,side:buy,stoploss:3,qty:100,msg:t}");
+                Assert.True(host.WaitLog("진입완료"));
+                host.Call("getMessageSplit", "type:alert,{userkey:K,symbol:btc,side:buy,stoploss:3,qty:100,msg:t}");
+                Assert.True(host.WaitLog("역지정가 등록완료"));
+                Assert.Equal(2, host.Log().Count(s => s == "중복메세지"));
+                Assert.Equal(100, a.CurrentQty);
+                Assert.Single(a.Orders);
             }
         }
 
