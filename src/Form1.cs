@@ -637,7 +637,7 @@ namespace GardaVan
 
             string strTemp = GlobalConst.g_Position.currentQty.ToString();
             strTemp = strTemp.Replace("-", "");   //부호제거
-            if (listView2.Items[0].SubItems[3].Text != InQty)
+            if (strTemp != InQty)
             {
                 return 1;
             }
