@@ -733,6 +733,7 @@ namespace GardaVan
 
             client.OnClose += (ss, ee) =>
             {
+                if (client != ss) return;   //재접속으로 교체되었거나 이미 닫은 이전 연결
                 client.Close();
                 client = null;
 
@@ -762,8 +763,9 @@ namespace GardaVan
                     lpStr = msgSplit[1];
                     lpStr = lpStr.Replace("port:", "");
                     lpStr = lpStr.Trim();
-                    client.Close();
-                    client = null;
+                    WebSocket oldClient = client;
+                    client = null;      //이전 연결의 OnClose 가 프로그램을 중지하지 않도록 먼저 해제
+                    oldClient.Close();
                     CommonFunc.Delay(500);
                     Task.Run(() => StartConnect(lpStr, GlobalConst.g_ProgramLoginId, GlobalConst.g_TvKey));    //재접속은 비동기로한다. 이래야 웹소켓이 리턴된다.
                     return;

@@ -91,6 +91,8 @@ namespace GardaVan.Tests
                 Post("/html/tv/", "{userkey:" + GlobalConst.g_TvKey + ",symbol:btc,side:buy,qty:20,msg:t}");
                 Assert.True(host.WaitLog("진입완료"));
                 Assert.Equal(20, a.CurrentQty);
+                Assert.DoesNotContain("서버연결 중지", host.Log());
+                Assert.False(host.Ui(() => host.Ctl<Button>("button9").Enabled));
             }
         }
 
