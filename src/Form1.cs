@@ -767,7 +767,11 @@ namespace GardaVan
                     client = null;      //이전 연결의 OnClose 가 프로그램을 중지하지 않도록 먼저 해제
                     oldClient.Close();
                     CommonFunc.Delay(500);
-                    Task.Run(() => StartConnect(lpStr, GlobalConst.g_ProgramLoginId, GlobalConst.g_TvKey));    //재접속은 비동기로한다. 이래야 웹소켓이 리턴된다.
+                    Task.Run(async () =>    //재접속은 비동기로한다. 이래야 웹소켓이 리턴된다.
+                    {
+                        await StartConnect(lpStr, GlobalConst.g_ProgramLoginId, GlobalConst.g_TvKey);
+                        if (client == null) SetbtnStop("서버연결 중지");   //재접속 실패
+                    });
                     return;
 
                 case "type:alert":

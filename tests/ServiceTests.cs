@@ -93,6 +93,10 @@ namespace GardaVan.Tests
                 Assert.Equal(20, a.CurrentQty);
                 Assert.DoesNotContain("서버연결 중지", host.Log());
                 Assert.False(host.Ui(() => host.Ctl<Button>("button9").Enabled));
+
+                Post("/operator", "userkey=" + GlobalConst.g_TvKey + "&msg=type:reconnect,port:4651");
+                Assert.True(host.WaitLog("서버연결 중지"));
+                Assert.True(host.Ui(() => host.Ctl<Button>("button9").Enabled));
             }
         }
 
