@@ -19,6 +19,7 @@ namespace GardaVan.Tests
             host.SetKey("testkey", "testsecret");
             host.Click("button9");
             Assert.True(host.WaitLog("프로그램 시작"));
+            Assert.True(FormHost.WaitFor(() => FormHost.Service.Sessions(GlobalConst.g_TvKey).Count == 1));
         }
 
         static string Post(string path, string body)

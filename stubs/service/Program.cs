@@ -19,12 +19,7 @@ namespace ServiceStub
     /// </summary>
     public class Relay : WebSocketBehavior
     {
-        public string UserKey = "";
-
-        protected override void OnOpen()
-        {
-            UserKey = Context.QueryString["userkey"] ?? "";
-        }
+        public string UserKey { get { return Context.QueryString["userkey"] ?? ""; } }   //세션 등록 때부터 (OnOpen 보다 먼저) 읽힌다
 
         protected override void OnMessage(MessageEventArgs e)
         {
