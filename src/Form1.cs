@@ -359,7 +359,7 @@ namespace GardaVan
                 listView2.Items[0].SubItems[0].Text = d.ToString();
 
                 CommonFunc.Delay(1200);
-                if (gainMyPosiontBM("0") == -1)
+                if (gainMyPositionBM("0") == -1)
                 {
                     System.Windows.Forms.MessageBox.Show("내포지션 정보를 구할수 없습니다.!");
                     button9.Enabled = true;
@@ -523,7 +523,7 @@ namespace GardaVan
         private void timer2_Tick(object sender, EventArgs e)
         {
             WinHttp objWinHttp = new WinHttp();
-            int validChk = objWinHttp.webLoginVaiild(GlobalConst.g_ProgramLoginId, GlobalConst.g_LoginPacket);
+            int validChk = objWinHttp.webLoginValid(GlobalConst.g_ProgramLoginId, GlobalConst.g_LoginPacket);
             if (validChk == 0)
             {
                 SetUserConfig();
@@ -576,7 +576,7 @@ namespace GardaVan
                 listView2.Items[0].SubItems[0].Text = d.ToString();
 
                 CommonFunc.Delay(1200);
-                if (gainMyPosiontBM("0") == -1)
+                if (gainMyPositionBM("0") == -1)
                 {
                     System.Windows.Forms.MessageBox.Show("내포지션 정보를 구할수 없습니다.!");
                     return;
@@ -590,7 +590,7 @@ namespace GardaVan
         /// </summary>
         /// <param name="InQty">신호의 주문수량 체크용도(신호에 100을 진입한경우 100으로 체크)</param>
         /// <returns>=-1 :구해지지 않음, =0 동일수량, =1 다른수량</returns>
-        private int gainMyPosiontBM(string InQty)
+        private int gainMyPositionBM(string InQty)
         {
             OrderClass objOrderClass = new OrderClass();
 

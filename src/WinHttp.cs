@@ -50,7 +50,7 @@ namespace GardaVan
         /// <summary>
         /// 로그인 유효성체크 : 1 유효, 0 무효(다른곳에서 로그인 등), -1 응답없음
         /// </summary>
-        public int webLoginVaiild(string id, string packet)
+        public int webLoginValid(string id, string packet)
         {
             try
             {

@@ -132,7 +132,7 @@ namespace GardaVan.Tests
                 Assert.Equal(1, winHttp.webLogin("elsewhere", "pw"));
                 string packet = GlobalConst.g_LoginPacket;
                 Assert.Equal(1, winHttp.webLogin("elsewhere", "pw"));
-                Assert.Equal(0, winHttp.webLoginVaiild("elsewhere", packet));
+                Assert.Equal(0, winHttp.webLoginValid("elsewhere", packet));
 
                 CommonFunc.SetIniValue("Server", "SiteUrl", "http://127.0.0.1:1", FormHost.IniPath);
                 host.Call("timer2_Tick", null, EventArgs.Empty);
