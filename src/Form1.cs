@@ -319,18 +319,6 @@ namespace GardaVan
         }
 
         /// <summary>
-        /// ListView3 리스트 add
-        /// </summary>
-        /// <param name="inMsg"></param>
-        private void InputListView3(string inMsg)
-        {
-            ListViewItem LVItem = new ListViewItem();
-            LVItem.Text = inMsg;
-            LVItem.SubItems.Add(System.DateTime.Now.ToString());
-            listView1.Items.Add(LVItem);
-        }
-
-        /// <summary>
         /// 프로그램 시작 버튼(서버에 접속하여 주문대기)
         /// </summary>
         /// <param name="sender"></param>
@@ -411,7 +399,7 @@ namespace GardaVan
             GlobalConst.g_1HourTime = DateTime.Now.AddHours(-1);
             GlobalConst.g_4HourTime = DateTime.Now.AddHours(-4);
             GlobalConst.g_LastAlertTime = GlobalConst.g_LastAlertTime.AddHours(-1);
-            InputListView3("프로그램 시작");
+            InputListView1("프로그램 시작");
 
             button9.Enabled = false;
             groupBox2.Enabled = false;
@@ -501,7 +489,7 @@ namespace GardaVan
         /// </summary>
         private void ProgramStop(string Msg)
         {
-            InputListView3(Msg);
+            InputListView1(Msg);
 
             if (client != null)
             {
