@@ -663,8 +663,6 @@ namespace GardaVan
 
         private void chkIsTestNet_CheckedChanged(object sender, EventArgs e)
         {
-            clientDataParse objClientDataParse = new clientDataParse();
-
             if (chkIsTestNet.Checked == true)
             {
                 GlobalConst.g_IsTestNet = 1;
@@ -736,7 +734,6 @@ namespace GardaVan
         private void getMessageSplit(string inMsg)
         {
             string strTemp = inMsg;
-            string strRecvType = "";
             string lpStr = "";
 
             //청키하게 들어올경우를 대비(가끔 앞에 이전 청크가 붙어오는경우가 있다)/////
@@ -800,7 +797,6 @@ namespace GardaVan
             //일단 유효성체크 및 잘못된 메세지 전송은 제외하고 무조건 주문낸다.//////////////////////////////////////
             clientDataParse objClientDataParse = new clientDataParse(RecvStr);
             string I_Market  = objClientDataParse.getMarket();
-            string I_Symbol = objClientDataParse.getMarket();
             string I_Side = objClientDataParse.getSide();
             string I_CoinName = objClientDataParse.getCoinname();
             double I_StopLoss = objClientDataParse.getStopLoss();
